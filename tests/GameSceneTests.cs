@@ -64,8 +64,8 @@ public class GameSceneTests
     {
         Play.WithBuilder();
         string screen = Play.Then("press CreateEngineer\nclick 760 510\nrclick 700 400\nwait 15\nshow\nwait 1\nshow");
-        Assert.Equal(2, screen.Split('\n').Count(line => line == "Builder(Clone) (-260.00, 0.00, -140.00)"));
-        Assert.Equal(2, screen.Split('\n').Count(line => line == "Builder(Clone) (-200.00, 0.00, -30.00)"));
+        Assert.Equal(2, Play.Lines(screen, "Builder(Clone) (-260.00, 0.00, -140.00)"));
+        Assert.Equal(2, Play.Lines(screen, "Builder(Clone) (-200.00, 0.00, -30.00)"));
     }
 
     [Fact]
