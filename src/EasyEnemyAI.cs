@@ -107,6 +107,7 @@ public class EasyEnemyAI : MonoBehaviour
         build = Instantiate(tankPrefab, spawn.transform.position, spawn.transform.rotation);
 
         GameController.GetComponent<GameManager>().player2ArmyList.Add(build);
+        player2ArmyList.Add(build);
 
         build.GetComponent<HealthSystem>().currentTeam = 2;
 
@@ -135,7 +136,7 @@ public class EasyEnemyAI : MonoBehaviour
     /// </summary>
     IEnumerator AllAttack()
     {
-        // player2ArmyList here is the local list, filled by no shown code.
+        // player2ArmyList here is the local list of the tanks that buildTank made.
         if (player1ArmyList.Count > 0 && player2ArmyList.Count > 0)
         {
             foreach (GameObject unit in player2ArmyList)

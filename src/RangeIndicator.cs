@@ -37,8 +37,9 @@ public class RangeIndicator : MonoBehaviour
         if((Parent.name == "RogueTank") && (other.tag == "Unit") && (other.transform.GetComponent<HealthSystem>().currentTeam != 0) ){
             namesOfTargets.Add(other.gameObject);
             Debug.Log(namesOfTargets);
-            // Switches the tank from patrolling to attacking.
+            // Switches the tank from patrolling to attacking, with a target before the attack's first Update.
             Parent.transform.GetComponent<RogueAttack>().enabled = true;
+            Parent.transform.GetComponent<RogueAttack>().TargetReference = namesOfTargets[0];
             Parent.transform.GetComponent<RoguePatrolBehavior>().enabled = false;
         }
         

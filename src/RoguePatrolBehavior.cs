@@ -39,9 +39,10 @@ public class RoguePatrolBehavior : MonoBehaviour
             }else{
                 destination = corner1.transform.position;
             }
-            agent.SetDestination(destination);
-            // Clears the stopping distance of 9 that RogueAttack set during combat.
-            agent.stoppingDistance = 0;
         }
+        // Set every frame, so the patrol picks up again after RogueAttack hands control back; clears the
+        // stopping distance of 9 that RogueAttack set during combat.
+        agent.SetDestination(destination);
+        agent.stoppingDistance = 0;
     }
 }
