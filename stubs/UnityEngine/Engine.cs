@@ -128,7 +128,10 @@ namespace UnityEngine
                 {
                     c.done = true;
                 }
-                c.resume = frame + (c.routine.Current is WaitForSeconds w ? Math.Max(1, Frames(w.seconds)) : 1);
+                else
+                {
+                    c.resume = frame + (c.routine.Current is WaitForSeconds w ? Math.Max(1, Frames(w.seconds)) : 1);
+                }
             }
             catch (Exception e)
             {
@@ -138,6 +141,15 @@ namespace UnityEngine
         }
 
         static bool Live(MonoBehaviour b) => !b.destroyed && b.enabled && b.go.live;
+
+        // Sends the message to every started, live behaviour, in creation order.
+        static void Broadcast(string message)
+        {
+            foreach (var b in behaviours.ToList().Where(b => b.started && Live(b)))
+            {
+                Call(b, message);
+            }
+        }
 
         // One frame of 0.02 s: Start, Update, coroutines, physics, OnGUI; then Destroy and LoadScene take effect.
         static void Frame()
@@ -151,10 +163,7 @@ namespace UnityEngine
                 b.started = true;
                 Call(b, "Start");
             }
-            foreach (var b in behaviours.ToList().Where(b => b.started && Live(b)))
-            {
-                Call(b, "Update");
-            }
+            Broadcast("Update");
             foreach (var c in coroutines.ToList().Where(c => !c.done && c.resume <= frame))
             {
                 if (c.owner.destroyed || !c.owner.go.live)
@@ -169,10 +178,7 @@ namespace UnityEngine
             coroutines.RemoveAll(c => c.done);
             Physics.Simulate();
             drawn.Clear();
-            foreach (var b in behaviours.ToList().Where(b => b.started && Live(b)))
-            {
-                Call(b, "OnGUI");
-            }
+            Broadcast("OnGUI");
             EndFrame();
         }
 
@@ -245,6 +251,7 @@ namespace UnityEngine
             {
                 var w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
                 float N(int k) => float.Parse(w[k], CultureInfo.InvariantCulture);
+                void Point() => Input.mousePosition = new Vector3(N(1), N(2), 0);
                 try
                 {
                     switch (w.FirstOrDefault())
@@ -258,18 +265,18 @@ namespace UnityEngine
                             }
                             break;
                         case "move":
-                            Input.mousePosition = new Vector3(N(1), N(2), 0);
+                            Point();
                             Frame();
                             break;
                         case "down":
                         case "up":
-                            Input.mousePosition = new Vector3(N(1), N(2), 0);
+                            Point();
                             Mouse(0, w[0] == "down");
                             break;
                         case "click":
                         case "shiftclick":
                         case "rclick":
-                            Input.mousePosition = new Vector3(N(1), N(2), 0);
+                            Point();
                             if (w[0] == "shiftclick")
                             {
                                 Input.held.Add(KeyCode.LeftShift);
