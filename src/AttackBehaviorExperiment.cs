@@ -84,9 +84,14 @@ public class AttackBehaviorExperiment : MonoBehaviour
 
         yield return new WaitForSeconds(5);
 
-        if (TargetReference != null)
+        if (TargetReference != null && Vector3.Distance(transform.position, TargetReference.transform.position) < range)
         {
             StartCoroutine(LookGradual(TargetReference.transform));
+        }
+        else
+        {
+            // Out of range: Update paths to the target again.
+            shooting = false;
         }
     }
 

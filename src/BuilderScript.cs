@@ -13,6 +13,7 @@ public class BuilderScript : MonoBehaviour
     private GameObject CanvasRef;
 
     private HealthSystem healthSystem;
+    private bool wasSelected; //ring seen last frame
 
     // Start is called before the first frame update  
     void Start()
@@ -34,15 +35,16 @@ public class BuilderScript : MonoBehaviour
             Destroy(this.gameObject);
         }
 
-        // Shows the buttons while selected and hides them otherwise, every frame; with several
-        // builders, the last one updated wins.
+        // Shows the buttons while selected and hides them once as it is deselected, so an unselected
+        // builder never hides the buttons that a selected one shows.
         if (projector.activeSelf){
             buildExtractButtonRef.SetActive(true);
             buildBarracksButtonRef.SetActive(true);
-        }else{
+        }else if (wasSelected){
             buildExtractButtonRef.SetActive(false);
             buildBarracksButtonRef.SetActive(false);
         }
+        wasSelected = projector.activeSelf;
 
     }   
 }

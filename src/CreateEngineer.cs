@@ -10,7 +10,7 @@ public class CreateEngineer : MonoBehaviour
     private Transform spawnReference;
     private GameObject ResourcesReference;
     /// <summary>
-    /// Costs 20 minerals; it is checked and spent before spawning.
+    /// Costs 20 minerals; it is checked before spawning and spent only when a structure can spawn.
     /// </summary>
     private int cost = 20;
     public GameObject eventSystem;
@@ -29,17 +29,20 @@ public class CreateEngineer : MonoBehaviour
 
     public void createEngineer(){
         if (ResourcesReference.GetComponent<MineralScript>().current() >= cost){
-            // Loops over every selected entry and keeps the last one, so the spawn site is
-            // whichever selection is enumerated last, not always a structure.
+            // Loops over every selected entry and keeps the last one with a SpawnLocation child, so
+            // selected units without one are passed over; with none, nothing is spent.
             selectedTable = selected_table.returnList();
-            // Minerals are spent before the spawn point is looked up, so a selection with no
-            // SpawnLocation child still costs the minerals.
-            ResourcesReference.GetComponent<MineralScript>().minus(cost); //RESULT: If there are enough minerals == spend them otherwise = don't
+            structureReference = null;
 
             foreach(KeyValuePair<int, List<GameObject>> kvp in selectedTable){ //grab the true reference of the structure (first entry) ignore indicator
-                structureReference = kvp.Value[0];
-                
+                if (kvp.Value[0] != null && kvp.Value[0].transform.Find("SpawnLocation") != null){
+                    structureReference = kvp.Value[0];
+                }
             }
+            if (structureReference == null){
+                return;
+            }
+            ResourcesReference.GetComponent<MineralScript>().minus(cost); //RESULT: If there are enough minerals == spend them otherwise = don't
             // The structure needs a child named exactly "SpawnLocation".
             spawnReference = structureReference.transform.Find("SpawnLocation");
             Instantiate(builderUnit, spawnReference.position, spawnReference.rotation);

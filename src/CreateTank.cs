@@ -12,7 +12,7 @@ public class CreateTank : MonoBehaviour
     private Dictionary<int, List<GameObject>> selectedTable = new Dictionary<int, List<GameObject>>();
     public GameObject tankUnit;
     /// <summary>
-    /// Costs 30 minerals, deducted before the structure lookup.
+    /// Costs 30 minerals, deducted once a structure to spawn from is found.
     /// </summary>
     private int cost = 30;
     private HealthSystem healthSystemOfCreator; //creator of a tank
@@ -30,16 +30,20 @@ public class CreateTank : MonoBehaviour
 
     public void createTank(){
         if (ResourcesReference.GetComponent<MineralScript>().current() >= cost){
-            ResourcesReference.GetComponent<MineralScript>().minus(cost); //RESULT: If there are enough minerals == spend them otherwise = don't
-            
             selectedTable = selected_table.returnList();
+            structureReference = null;
 
-            // Keeps the last entry enumerated, since every list holds the unit at index 0 and its
-            // indicator at index 1.
+            // Keeps the last entry enumerated that has a SpawnLocation child, since every list holds
+            // the unit at index 0 and its indicator at index 1; with none, nothing is spent.
             foreach(KeyValuePair<int, List<GameObject>> kvp in selectedTable){ //grab the true reference of the structure (first entry) ignore indicator
-                structureReference = kvp.Value[0];
-                
+                if (kvp.Value[0] != null && kvp.Value[0].transform.Find("SpawnLocation") != null){
+                    structureReference = kvp.Value[0];
+                }
             }
+            if (structureReference == null){
+                return;
+            }
+            ResourcesReference.GetComponent<MineralScript>().minus(cost); //RESULT: If there are enough minerals == spend them otherwise = don't
             spawnReference = structureReference.transform.Find("SpawnLocation");
             // The team comes from SpawnLocation's parent, so SpawnLocation must be a direct child
             // of an object that has a HealthSystem.

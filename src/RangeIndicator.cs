@@ -49,7 +49,9 @@ public class RangeIndicator : MonoBehaviour
         Debug.Log("It Escaped!");
         if((Parent.name == "RogueTank") && (other.tag == "Unit") && (other.transform.GetComponent<HealthSystem>().currentTeam != 0) ){
             namesOfTargets.Remove(other.gameObject);
-            
+            if (namesOfTargets.Count == 0){ //the last target escaped: the tank stops chasing it
+                Parent.transform.GetComponent<RogueAttack>().TargetReference = null;
+            }
         }
     }
 

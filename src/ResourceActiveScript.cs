@@ -41,6 +41,16 @@ public class ResourceActiveScript : MonoBehaviour
         
     }
 
+    // Start runs once only, so a slot turned on again after its extractor was destroyed starts
+    // again here.
+    void OnEnable()
+    {
+        if (healthSystem != null)
+        {
+            Start();
+        }
+    }
+
     // Update is called once per frame
     void Update()
     {
@@ -48,7 +58,7 @@ public class ResourceActiveScript : MonoBehaviour
         {
 
             // Disabled instead of destroyed and healed to full so the slot can be turned on again
-            // later; disabling also stops the income coroutine.
+            // later; disabling also stops the income coroutine, and OnEnable starts it again.
             gameObject.SetActive(false);
             healthSystem.Heal(healthSystem.maxhealth);
 

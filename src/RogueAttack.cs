@@ -7,7 +7,7 @@ public class RogueAttack : MonoBehaviour
 {
     /// <summary>
     /// Stays true for the whole look-and-shoot cycle, so Update does not start overlapping
-    /// coroutines.
+    /// coroutines; cleared when the target is out of range at the end of a cycle.
     /// </summary>
     private bool shooting;   //prevents call each frame during shooting: for Update MAIN
     private float range = 10f;
@@ -30,6 +30,7 @@ public class RogueAttack : MonoBehaviour
     {   // The !shooting check prevents the object from attempting to shoot from overwriting the LookGradual Coroutine (each -.02 seconds)
         if ((TargetReference != null) & (shooting == false)){ //play the Look gradual coroutine as long as A)we are supposed to shoot and  B)not already shooting
             transform.gameObject.transform.GetComponent<RoguePatrolBehavior>().enabled = false;
+            agent.stoppingDistance = (range - 1f); //patrolling clears it, so it is set again for each chase
             agent.SetDestination(TargetReference.transform.position); //sets the destination to the target
             // Chases every frame but only starts the look-and-shoot cycle once the target is
             // within 10 units.
@@ -68,9 +69,13 @@ public class RogueAttack : MonoBehaviour
         yield return new WaitForSeconds(.2f);
         shotIndicator.SetActive(false);
         // The cycle is about 1 second of turning, 0.2 seconds of flash and 5 seconds of wait, so
-        // the tank fires about once every 6.2 seconds.
+        // the tank fires about once every 6.2 seconds while the target stays within range.
         yield return new WaitForSeconds(5f);
-        StartCoroutine(LookGradual(TargetReference.transform)); //OTHERWISE as bad as setting update with a shooting bool to track if shot
+        if (Vector3.Distance(transform.position, TargetReference.transform.position) < range){
+            StartCoroutine(LookGradual(TargetReference.transform)); //OTHERWISE as bad as setting update with a shooting bool to track if shot
+        }else{
+            shooting = false; //out of range: Update chases the target again
+        }
     }
     IEnumerator LookGradual(Transform Target){
         Quaternion lookRotation = Quaternion.LookRotation(Target.position - transform.position); //where can i stop updating at the floating point (creation of vector is only done once!)

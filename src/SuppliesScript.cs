@@ -10,6 +10,7 @@ public class SuppliesScript : MonoBehaviour
 
     public int supplyAmount = 100;
     GameObject ResourcesReference;
+    int leaving; //payout loops still to end, one for each collider that has left
 
     // Start is called before the first frame update
     void Start()
@@ -20,9 +21,9 @@ public class SuppliesScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Only an exact 0 removes the crate; 100 goes down in steps of 10 and reaches it after 10
-        // payouts.
-        if (supplyAmount == 0)
+        // 100 goes down in steps of 10 and reaches 0 after 10 payouts; two loops paying in the same
+        // frame can take it below 0.
+        if (supplyAmount <= 0)
         {
             Destroy(gameObject);
         }
@@ -37,12 +38,17 @@ public class SuppliesScript : MonoBehaviour
 
     private void OnTriggerExit(Collider other)
     {
-        // Any one leaving collider stops every loop, including those of units still inside.
-        StopAllCoroutines();
+        // One leaving collider ends one payout loop; the loops of units still inside go on.
+        leaving += 1;
     }
 
     IEnumerator supplyBehavior()
     {
+        if (leaving > 0)
+        {
+            leaving -= 1;
+            yield break;
+        }
         supplyAmount -= 10;
         ResourcesReference.GetComponent<MineralScript>().add(10);
 

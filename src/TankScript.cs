@@ -87,6 +87,8 @@ public class TankScript : MonoBehaviour
                             agent.stoppingDistance = 8;
                             previousTargetReference = hit.transform.gameObject;
                             shooting = true;
+                            // Ends a cycle already running, so a new order never adds a second one.
+                            StopAllCoroutines();
                             print("enemy");
                         }
                         else
@@ -116,7 +118,7 @@ public class TankScript : MonoBehaviour
 
 
             // Shooting is cleared once in range, so this starts only one LookGradual per order;
-            // the cycle then keeps itself going.
+            // the cycle then keeps itself going while the target stays in range.
             if (shooting && previousTargetReference != null)
             {
                 if (Vector3.Distance(transform.position, previousTargetReference.transform.position) < range)
@@ -132,7 +134,7 @@ public class TankScript : MonoBehaviour
 
     /// <summary>
     /// Deals 40 damage, flashes the indicator for 0.2 s, then waits 5 s before turning and firing
-    /// again, about one shot per 5.2 s plus turn time.
+    /// again while the target is in range, about one shot per 5.2 s plus turn time.
     /// </summary>
     IEnumerator tankShoot()
     {
@@ -150,9 +152,14 @@ public class TankScript : MonoBehaviour
 
         yield return new WaitForSeconds(5);
 
-        if (previousTargetReference != null)
+        if (previousTargetReference != null && Vector3.Distance(transform.position, previousTargetReference.transform.position) < range)
         {
             StartCoroutine(LookGradual(previousTargetReference.transform));
+        }
+        else
+        {
+            // Out of range: Update starts the turn again once the target is back within range.
+            shooting = true;
         }
     }
 

@@ -89,9 +89,10 @@ public class armySelector : MonoBehaviour
                     selected_table.deselectAll();
                 }
                 
-                // After 0.02 seconds the collider is removed, which lasts long enough for about
-                // one physics step to fire its triggers.
+                // After 0.02 seconds the collider and its mesh are removed, which lasts long enough
+                // for about one physics step to fire its triggers.
                 Destroy(selectionBox, 0.02f);
+                Destroy(selectionMesh, 0.02f);
             }
                 
             // Reset on every release, so the next press starts as a click until the mouse moves

@@ -50,8 +50,12 @@ public class resourceSpotScript : MonoBehaviour
 
             if (Input.GetMouseButton(1))
             {
-                extractor.SetActive(false);
-                taken = false;
+                // Cancels the placement; an extractor already built on this slot stays.
+                if (!taken)
+                {
+                    extractor.SetActive(false);
+                    taken = false;
+                }
 
                 greenBlueprint.SetActive(false);
 

@@ -10,8 +10,12 @@ public class BuildingTests
         Assert.Equal(1, Play.Lines(Play.Then("press CreateEngineer\nshow"), "Builder(Clone) (-200.00, 0.00, -30.00)"));
         Assert.Equal(480, Play.Minerals);
 
+        // With the builder selected beside it, the builder still comes from the command structure.
+        Assert.Equal(2, Play.Lines(Play.Then("shiftclick 760 510\npress CreateEngineer\nshow"), "Builder(Clone) (-200.00, 0.00, -30.00)"));
+        Assert.Equal(460, Play.Minerals);
+
         Play.Minerals = 19;
-        Assert.Equal(1, Play.Lines(Play.Then("press CreateEngineer\nshow"), "Builder(Clone) (-200.00, 0.00, -30.00)"));
+        Assert.Equal(2, Play.Lines(Play.Then("press CreateEngineer\nshow"), "Builder(Clone) (-200.00, 0.00, -30.00)"));
         Assert.Equal(19, Play.Minerals);
     }
 
@@ -23,6 +27,10 @@ public class BuildingTests
         Assert.True(Play.Shown("CreateResourceGen") && Play.Shown("CreateBarracks"));
         Play.Then("click 960 300");
         Assert.False(Play.Shown("CreateResourceGen") || Play.Shown("CreateBarracks"));
+
+        // The first of two builders, selected alone.
+        Play.Then("click 760 510\nrclick 800 510\nwait 5\nclick 760 540\npress CreateEngineer\nclick 800 510");
+        Assert.True(Play.Shown("CreateResourceGen") && Play.Shown("CreateBarracks"));
     }
 
     [Fact]
@@ -64,6 +72,15 @@ public class BuildingTests
         Assert.False(extractor.activeSelf);
         Assert.Equal(100, extractor.GetComponent<HealthSystem>().getHealth());
         Assert.Equal(500, Play.Minerals);
+
+        // Built again on the spot, it pays again.
+        Play.Then("click 760 510\npress CreateResourceGen\nmove 760 640\nwait 0.1\nclick 760 640\nwait 3.06");
+        Assert.Equal(520, Play.Minerals);
+
+        // Over the spot with its extractor built, a right click cancels the next placement and the extractor stays.
+        Play.Then("click 760 510\npress CreateResourceGen\nmove 760 640\nwait 0.1\nrclick 760 640\nwait 0.1");
+        Assert.True(extractor.activeSelf);
+        Assert.False(Play.Get<GameManager>("GameController").buildExtract);
     }
 
     [Fact]
@@ -91,5 +108,9 @@ public class BuildingTests
         Assert.Contains("Tank(Clone) (-100.00, 0.00, -130.00)", Play.Then("press CreateTank\nshow"));
         Assert.Equal(410, Play.Minerals);
         Assert.Equal(2, Play.Health("Tank(Clone)").currentTeam);
+
+        // With the tank selected beside it, the tank still comes from the barracks.
+        Assert.Equal(2, Play.Lines(Play.Then("shiftclick 860 410\npress CreateTank\nshow"), "Tank(Clone) (-100.00, 0.00, -130.00)"));
+        Assert.Equal(380, Play.Minerals);
     }
 }

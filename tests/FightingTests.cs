@@ -24,6 +24,11 @@ public class FightingTests
         Assert.Equal(20, target.getHealth());
         Play.Then("wait 6.2");
         Assert.Null(Play.Find("EnemyBarracks"));
+
+        // A second order on the same enemy starts the cycle again, with no second cycle beside it.
+        TankBesideTheEnemyBarracks();
+        Play.Then("rclick 1210 540\nwait 3\nrclick 1210 540\nwait 6");
+        Assert.Equal(20, Play.Health("EnemyBarracks").getHealth());
     }
 
     [Fact]
@@ -86,6 +91,17 @@ public class FightingTests
         Play.Then("wait 10");
         Assert.True(Vector3.Distance(Play.Find("Corner2").transform.position, rogue.transform.position) < 10);
 
+        // A builder at (-60, 200), beside the guard's last leg, is shot at about 39 s, steps out of reach but stays in
+        // sight, and the guard closes in; then it runs off, and the guard lets it go.
+        Play.WithBuilder();
+        var builder = Play.Find("Builder(Clone)");
+        rogue = Play.Find("RogueTank");
+        Play.Then("click 760 510\nrclick 900 740\nwait 40\nrclick 894 740\nwait 6");
+        Assert.True(Vector3.Distance(rogue.transform.position, builder.transform.position) < 10);
+        Play.Then("wait 1\nrclick 760 510\nwait 8");
+        Assert.True(rogue.GetComponent<RoguePatrolBehavior>().enabled);
+        Assert.Equal(20, builder.GetComponent<HealthSystem>().getHealth());
+
         Play.Health("RogueTank").Damage(100);
         Play.Then("wait 0.1");
         Assert.Null(Play.Find("RogueTank"));
@@ -114,6 +130,29 @@ public class FightingTests
         Play.Health("RogueBase").Damage(100);
         Play.Then("wait 0.1");
         Assert.True(Play.Shown("Supplies2"));
+
+        // Two builders sent together to the edge of the crate, at (0, 114): one leaving ends only its own payout.
+        TwoBuildersAtTheCrate();
+        Play.Then("wait 25\nclick 960 654\nrclick 960 600\nwait 1");
+        int minerals = Play.Minerals;
+        Play.Then("wait 3");
+        Assert.Equal(minerals + 30, Play.Minerals);
+
+        // With 90 left, they take 20 at a time, and the crate is gone when it runs out.
+        TwoBuildersAtTheCrate();
+        Play.Get<SuppliesScript>("Supplies1").supplyAmount = 90;
+        Play.Then("wait 30");
+        Assert.False(Play.Shown("Supplies1"));
+        minerals = Play.Minerals;
+        Play.Then("wait 2");
+        Assert.Equal(minerals, Play.Minerals);
+    }
+
+    static void TwoBuildersAtTheCrate()
+    {
+        Play.WithBuilder();
+        Play.Health("RogueTank").Damage(100);
+        Play.Then("press CreateEngineer\ndown 700 480\nmove 820 520\nup 820 520\nrclick 960 654");
     }
 
     [Fact]

@@ -90,6 +90,10 @@ namespace UnityEngine
             foreach (var (_, to) in pairs.Where(p => p.to.go.live))
             {
                 Call(to, "Awake");
+                if (to is Behaviour { enabled: true })
+                {
+                    Call(to, "OnEnable");
+                }
             }
             return root;
         }
@@ -141,6 +145,21 @@ namespace UnityEngine
         }
 
         static bool Live(MonoBehaviour b) => !b.destroyed && b.enabled && b.go.live;
+
+        internal static HashSet<MonoBehaviour> LiveBehaviours() => behaviours.Where(Live).ToHashSet();
+
+        // After SetActive: the behaviours it made live get OnEnable; those it took out lose their coroutines.
+        internal static void Activated(HashSet<MonoBehaviour> wasLive)
+        {
+            foreach (var b in behaviours.ToList().Where(b => Live(b) && !wasLive.Contains(b)))
+            {
+                Call(b, "OnEnable");
+            }
+            foreach (var c in coroutines.Where(c => wasLive.Contains(c.owner) && !Live(c.owner)))
+            {
+                c.done = true;
+            }
+        }
 
         // Sends the message to every started, live behaviour, in creation order.
         static void Broadcast(string message)

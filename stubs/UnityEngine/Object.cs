@@ -60,7 +60,12 @@ namespace UnityEngine
         // In the loaded scene, not destroyed, and active with all its parents; prefabs never are.
         internal bool live => !destroyed && activeInHierarchy && !root.prefab;
 
-        public void SetActive(bool value) => active = value;
+        public void SetActive(bool value)
+        {
+            var wasLive = Engine.LiveBehaviours();
+            active = value;
+            Engine.Activated(wasLive);
+        }
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
@@ -70,6 +75,7 @@ namespace UnityEngine
             if (live)
             {
                 Engine.Call(c, "Awake");
+                Engine.Call(c, "OnEnable");
             }
             return (T)c;
         }
