@@ -146,18 +146,23 @@ namespace UnityEngine
 
         static bool Live(MonoBehaviour b) => !b.destroyed && b.enabled && b.go.live;
 
-        internal static HashSet<MonoBehaviour> LiveBehaviours() => behaviours.Where(Live).ToHashSet();
-
-        // After SetActive: the behaviours it made live get OnEnable; those it took out lose their coroutines.
-        internal static void Activated(HashSet<MonoBehaviour> wasLive)
+        // SetActive turned the tree under go on or off: on, its live behaviours get OnEnable; off, their coroutines stop.
+        internal static void Activated(GameObject go)
         {
-            foreach (var b in behaviours.ToList().Where(b => Live(b) && !wasLive.Contains(b)))
+            static bool Under(GameObject o, GameObject top) => ReferenceEquals(o, top) || o.transform.parent != null && Under(o.transform.parent.gameObject, top);
+            if (go.live)
             {
-                Call(b, "OnEnable");
+                foreach (var b in behaviours.ToList().Where(b => Live(b) && Under(b.go, go)))
+                {
+                    Call(b, "OnEnable");
+                }
             }
-            foreach (var c in coroutines.Where(c => wasLive.Contains(c.owner) && !Live(c.owner)))
+            else
             {
-                c.done = true;
+                foreach (var c in coroutines.Where(c => Under(c.owner.go, go)))
+                {
+                    c.done = true;
+                }
             }
         }
 

@@ -62,9 +62,12 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
-            var wasLive = Engine.LiveBehaviours();
+            bool wasLive = live;
             active = value;
-            Engine.Activated(wasLive);
+            if (live != wasLive)
+            {
+                Engine.Activated(this);
+            }
         }
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
