@@ -106,7 +106,7 @@ public class AttackBehaviorExperiment : MonoBehaviour
         while (time < 1)
         {
             transform.rotation = Quaternion.Slerp(transform.rotation, lookRotation, time); //use this for tween moving to quaternion.euler() type rotation
-            time += Time.deltaTime * 1;
+            time += Time.deltaTime;
             yield return null;
         }
 

@@ -20,7 +20,7 @@ public class BuilderScript : MonoBehaviour
     {
         GameManager = GameObject.Find("GameController").GetComponent<GameManager>();
         // Registers as a player 1 unit, so GameManager's loss check counts builders.
-        GameManager.GetComponent<GameManager>().player1ArmyList.Add(this.gameObject);
+        GameManager.player1ArmyList.Add(this.gameObject);
         healthSystem = this.gameObject.GetComponent<HealthSystem>();
 
         buildExtractButtonRef = GameManager.CreateResourceGenButtonReference;

@@ -47,7 +47,7 @@ public class CreateTank : MonoBehaviour
             spawnReference = structureReference.transform.Find("SpawnLocation");
             // The team comes from SpawnLocation's parent, so SpawnLocation must be a direct child
             // of an object that has a HealthSystem.
-            healthSystemOfCreator = spawnReference.transform.parent.gameObject.GetComponent<HealthSystem>(); //= getting the health system component of the parent unit (barracks)
+            healthSystemOfCreator = spawnReference.parent.gameObject.GetComponent<HealthSystem>(); //= getting the health system component of the parent unit (barracks)
             GameObject tankClone = Instantiate(tankUnit, spawnReference.position, spawnReference.rotation); //gameobject reference
             // The new tank takes the creator's team; otherwise it would keep the prefab's team
             // value.

@@ -61,8 +61,7 @@ public class EasyEnemyAI : MonoBehaviour
     {
 
         //pre built builder unit
-        GameObject spawnReference = baseStartSpawnReference;
-        GameObject x = Instantiate(builderUnit, spawnReference.transform.position, spawnReference.transform.rotation); //spawns the builder additionally
+        GameObject x = Instantiate(builderUnit, baseStartSpawnReference.transform.position, baseStartSpawnReference.transform.rotation); //spawns the builder additionally
 
         supplies -= 20;
 
@@ -87,9 +86,7 @@ public class EasyEnemyAI : MonoBehaviour
 
         supplies -= 40;
 
-        GameObject tankSpawn = preBuiltBarracksSpawn;
-
-        StartCoroutine(buildTank(tankSpawn));
+        StartCoroutine(buildTank(preBuiltBarracksSpawn));
 
 
 

@@ -29,7 +29,7 @@ public class RogueAttack : MonoBehaviour
     void Update()
     {   // The !shooting check prevents the object from attempting to shoot from overwriting the LookGradual Coroutine (each -.02 seconds)
         if ((TargetReference != null) & (shooting == false)){ //play the Look gradual coroutine as long as A)we are supposed to shoot and  B)not already shooting
-            transform.gameObject.transform.GetComponent<RoguePatrolBehavior>().enabled = false;
+            GetComponent<RoguePatrolBehavior>().enabled = false;
             agent.stoppingDistance = (range - 1f); //patrolling clears it, so it is set again for each chase
             agent.SetDestination(TargetReference.transform.position); //sets the destination to the target
             // Chases every frame but only starts the look-and-shoot cycle once the target is
@@ -57,8 +57,8 @@ public class RogueAttack : MonoBehaviour
        StopCoroutine(tankShoot());
        yield return new WaitForSeconds(.2f);
        shotIndicator.SetActive(false);
-       transform.gameObject.transform.GetComponent<RoguePatrolBehavior>().enabled = true;
-       transform.gameObject.transform.GetComponent<RogueAttack>().enabled = false;
+       GetComponent<RoguePatrolBehavior>().enabled = true;
+       GetComponent<RogueAttack>().enabled = false;
        StopAllCoroutines();
     }
     IEnumerator tankShoot(){ //while true will go on even if it is no longer necessary for it to go on
@@ -84,7 +84,7 @@ public class RogueAttack : MonoBehaviour
         // aim.
         while(time < 1){ //essentially a lerp function that needs an update function to count as a value * time / time
             transform.rotation = Quaternion.Slerp(transform.rotation, lookRotation, time); 
-            time += Time.deltaTime * 1f; //time during co-routines are measured in seconds!
+            time += Time.deltaTime; //time during co-routines are measured in seconds!
             yield return null;
         }
         StopCoroutine(LookGradual(TargetReference.transform));

@@ -179,7 +179,7 @@ public class TankScript : MonoBehaviour
         while (time < 1)
         {
             transform.rotation = Quaternion.Slerp(transform.rotation, lookRotation, time); //use this for tween moving to quaternion.euler() type rotation
-            time += Time.deltaTime * 1;
+            time += Time.deltaTime;
             yield return null;
         }
 

@@ -46,8 +46,7 @@ public class TimerController : MonoBehaviour
         while(timerGoing){
             elapsedTime += Time.deltaTime;
             timePlaying = System.TimeSpan.FromSeconds(elapsedTime);
-            string timePlayingStr = timePlaying.ToString("mm':'ss");
-            timeCounter.text = timePlayingStr;
+            timeCounter.text = timePlaying.ToString("mm':'ss");
             yield return null;
         }
     }

@@ -69,7 +69,7 @@ public class armySelector : MonoBehaviour
                     // Only layer 8 is hit, so the box corners always land on that layer's surface
                     // and not on units.
                     if(Physics.Raycast (Camera.main.ScreenPointToRay(corner), out hit, (500000f), 1<<8)){ //if raycast returns something, only hitting objects on layer 8
-                        verts[i] = new Vector3(hit.point.x, hit.point.y, hit.point.z); //create a new vertice with calculated point raycast
+                        verts[i] = hit.point; //create a new vertice with calculated point raycast
                         Debug.DrawLine(Camera.main.ScreenToWorldPoint(corner),hit.point, Color.red,1f);
                     }
                     i++;
@@ -156,8 +156,7 @@ public class armySelector : MonoBehaviour
             // ground points can touch the box.
             vecs[i] = corners[i-4] + Vector3.up*100; //height is set in what you multiply by up
         }
-        Mesh mesh = new Mesh(){vertices = vecs, triangles = triangles};
-        return mesh;
+        return new Mesh(){vertices = vecs, triangles = triangles};
     
     }
 
