@@ -61,15 +61,15 @@ public class EasyEnemyAI : MonoBehaviour
     {
 
         //pre built builder unit
-        GameObject x = Instantiate(builderUnit, baseStartSpawnReference.transform.position, baseStartSpawnReference.transform.rotation); //spawns the builder additionally
+        GameObject builder = Instantiate(builderUnit, baseStartSpawnReference.transform.position, baseStartSpawnReference.transform.rotation); //spawns the builder additionally
 
         supplies -= 20;
 
         // The builder prefab's first child is what gets the team and list entry, not the spawned
         // root.
-        GameController.GetComponent<GameManager>().player2ArmyList.Add(x.transform.GetChild(0).gameObject);
+        GameController.GetComponent<GameManager>().player2ArmyList.Add(builder.transform.GetChild(0).gameObject);
 
-        x.transform.GetChild(0).gameObject.GetComponent<HealthSystem>().currentTeam = 2;
+        builder.transform.GetChild(0).gameObject.GetComponent<HealthSystem>().currentTeam = 2;
 
 
         //pre built extractors

@@ -8,7 +8,7 @@ public class RangeIndicator : MonoBehaviour
     /// Static, so every RangeIndicator shares one target list and all rogue tanks chase the same
     /// first target.
     /// </summary>
-    private static List<GameObject> namesOfTargets = new List<GameObject>();
+    private static List<GameObject> targetsInRange = new List<GameObject>();
 
     // Start is called before the first frame update
     void Start()
@@ -21,11 +21,11 @@ public class RangeIndicator : MonoBehaviour
     {
         
         // Gives the first target in the list to the rogue tank's attack script.
-        if((namesOfTargets.Count != 0) & (Parent.name == "RogueTank")){
-            Parent.transform.GetComponent<RogueAttack>().TargetReference = namesOfTargets[0];
+        if((targetsInRange.Count != 0) & (Parent.name == "RogueTank")){
+            Parent.transform.GetComponent<RogueAttack>().TargetReference = targetsInRange[0];
         }
         
-        namesOfTargets.RemoveAll(item => item == null);
+        targetsInRange.RemoveAll(item => item == null);
         
         
     }
@@ -35,11 +35,11 @@ public class RangeIndicator : MonoBehaviour
         // Only for a parent named exactly "RogueTank", and only for Unit-tagged objects on a team
         // other than 0.
         if((Parent.name == "RogueTank") && (other.tag == "Unit") && (other.transform.GetComponent<HealthSystem>().currentTeam != 0) ){
-            namesOfTargets.Add(other.gameObject);
-            Debug.Log(namesOfTargets);
+            targetsInRange.Add(other.gameObject);
+            Debug.Log(targetsInRange);
             // Switches the tank from patrolling to attacking, with a target before the attack's first Update.
             Parent.transform.GetComponent<RogueAttack>().enabled = true;
-            Parent.transform.GetComponent<RogueAttack>().TargetReference = namesOfTargets[0];
+            Parent.transform.GetComponent<RogueAttack>().TargetReference = targetsInRange[0];
             Parent.transform.GetComponent<RoguePatrolBehavior>().enabled = false;
         }
         
@@ -48,8 +48,8 @@ public class RangeIndicator : MonoBehaviour
     void OnTriggerExit(Collider other){
         Debug.Log("It Escaped!");
         if((Parent.name == "RogueTank") && (other.tag == "Unit") && (other.transform.GetComponent<HealthSystem>().currentTeam != 0) ){
-            namesOfTargets.Remove(other.gameObject);
-            if (namesOfTargets.Count == 0){ //the last target escaped: the tank stops chasing it
+            targetsInRange.Remove(other.gameObject);
+            if (targetsInRange.Count == 0){ //the last target escaped: the tank stops chasing it
                 Parent.transform.GetComponent<RogueAttack>().TargetReference = null;
             }
         }

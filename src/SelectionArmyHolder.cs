@@ -34,7 +34,7 @@ public class SelectionArmyHolder : MonoBehaviour
         if(!selectedTable.ContainsKey(inst_id)){ //only select a gameobject that is not in selected table yet
             // Only objects with a ProjectorObject child become selected, so ground hits and props
             // are ignored.
-            List<GameObject> l1 =new List<GameObject>(); //create a new l1 of all known selected unit and their indicator
+            List<GameObject> unitAndIndicator =new List<GameObject>(); //create a new list of the selected unit and its indicator
             Transform indicator = go.transform.Find("ProjectorObject");
             GameObject objProjector = null;
             if (indicator != null){
@@ -42,9 +42,9 @@ public class SelectionArmyHolder : MonoBehaviour
                 // The active projector doubles as the selected flag that MovementScript and
                 // BuilderScript read.
                 objProjector.SetActive(true);   //SELECTED THE OBJECT (SHOW OBJECT FOR FIRE)
-                l1.Add(go); //add the GAMEOBject reference (select)
-                l1.Add(objProjector); //and indicator gameobject reference
-                selectedTable.Add(inst_id, l1); //add them to the instanceid -> object(list) mapping
+                unitAndIndicator.Add(go); //add the GAMEOBject reference (select)
+                unitAndIndicator.Add(objProjector); //and indicator gameobject reference
+                selectedTable.Add(inst_id, unitAndIndicator); //add them to the instanceid -> object(list) mapping
                 Debug.Log(gameObject.name); //name is reserved field!!!!
                 Debug.Log("Added " + inst_id + " to selected dict");            
             }
