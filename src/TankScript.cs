@@ -28,7 +28,7 @@ public class TankScript : MonoBehaviour
     public GameObject shotIndicator;
 
     public GameObject ringOnObject;
-    GameObject previousTargetReference;
+    GameObject targetReference;
 
     public NavMeshAgent agent;
 
@@ -85,7 +85,7 @@ public class TankScript : MonoBehaviour
                             // Stopping at 8 keeps the tank short of the target; the shot still
                             // waits for the 20-unit range check below.
                             agent.stoppingDistance = 8;
-                            previousTargetReference = hit.transform.gameObject;
+                            targetReference = hit.transform.gameObject;
                             shooting = true;
                             // Ends a cycle already running, so a new order never adds a second one.
                             StopAllCoroutines();
@@ -119,11 +119,11 @@ public class TankScript : MonoBehaviour
 
             // Shooting is cleared once in range, so this starts only one LookGradual per order;
             // the cycle then keeps itself going while the target stays in range.
-            if (shooting && previousTargetReference != null)
+            if (shooting && targetReference != null)
             {
-                if (Vector3.Distance(transform.position, previousTargetReference.transform.position) < range)
+                if (Vector3.Distance(transform.position, targetReference.transform.position) < range)
                 {
-                    StartCoroutine(LookGradual(previousTargetReference.transform));
+                    StartCoroutine(LookGradual(targetReference.transform));
 
                     shooting = false;
                 }
@@ -143,18 +143,18 @@ public class TankScript : MonoBehaviour
 
         // Runs after the turn, so the target can be destroyed in between and this reference can
         // then be null.
-        previousTargetReference.GetComponent<HealthSystem>().Damage(40);
+        targetReference.GetComponent<HealthSystem>().Damage(40);
 
-        print(previousTargetReference.GetComponent<HealthSystem>().getHealth());
+        print(targetReference.GetComponent<HealthSystem>().getHealth());
 
         yield return new WaitForSeconds(.2f);
         shotIndicator.SetActive(false);
 
         yield return new WaitForSeconds(5);
 
-        if (previousTargetReference != null && Vector3.Distance(transform.position, previousTargetReference.transform.position) < range)
+        if (targetReference != null && Vector3.Distance(transform.position, targetReference.transform.position) < range)
         {
-            StartCoroutine(LookGradual(previousTargetReference.transform));
+            StartCoroutine(LookGradual(targetReference.transform));
         }
         else
         {
@@ -183,9 +183,9 @@ public class TankScript : MonoBehaviour
             yield return null;
         }
 
-        if (previousTargetReference != null)
+        if (targetReference != null)
         {
-            StopCoroutine(LookGradual(previousTargetReference.transform));
+            StopCoroutine(LookGradual(targetReference.transform));
 
             StartCoroutine(tankShoot());
         }
